@@ -139,6 +139,7 @@ public class arcade : game {
 			for (int i = 0; i < data_character.iconsToFind_COUNT; i++) {
 				iconsToFind[i].GetComponent<imageToFindBTN>().id_icon = iconsRandRound[i];
 				iconsToFind[i].GetComponent<Image>().sprite = controller_gamePairs.Boards[Game_name_To_int()].iconsA[iconsRandRound[i]];
+				iconsToFind[i].GetComponent<Button>().interactable = true;
 			}
 		}
 	}
