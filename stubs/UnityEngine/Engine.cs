@@ -13,7 +13,7 @@ namespace UnityEngine {
 	/// The frame loop, the scene registry and the click entry of the event system.
 	/// </summary>
 	public static class Engine {
-		public const double frameTime = 0.02;
+		const double frameTime = 0.02;
 		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		public static string scene;
