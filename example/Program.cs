@@ -13,8 +13,9 @@ string line;
 while (!Engine.quit && (line = Console.ReadLine()) != null) {
 	line = line.Trim();
 	if (line.StartsWith("click ")) {
-		if (!Engine.Click(line.Substring(6).Trim())) {
-			Console.WriteLine(line.Substring(6).Trim() + " cannot be clicked now");
+		string name = line.Substring(6).Trim();
+		if (!Engine.Click(name)) {
+			Console.WriteLine(name + " cannot be clicked now");
 			continue;
 		}
 	}
